@@ -46,7 +46,7 @@ public static class Program
                 break;
             case "wait" when words.Length == 2:
                 Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
-                break;
+                return;
             case "enter" when words.Length == 3:
                 Enter(words[1], words[2]);
                 break;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -31,4 +32,23 @@ static class Play
     public static bool Playing(string sound) => Obj(sound).GetComponent<AudioSource>().isPlaying;
 
     public static bool Logged(string line) => Engine.log.Contains(line);
+}
+
+// The Level1 scene started as the menu starts it: the level unlocked, picked and loaded.
+static class Level
+{
+    public static Gameplay_Script_Handler Start(int level, params (string key, int value)[] prefs)
+    {
+        Play.Start(prefs.Prepend(("unlockLevel", level)).ToArray());
+        Play.Run("click Play", "click Level" + level);
+        return Gameplay_Script_Handler.gbs;
+    }
+
+    // Past the objective dialog, with the gameplay buttons back.
+    public static Gameplay_Script_Handler Started(int level, params (string key, int value)[] prefs)
+    {
+        var gp = Start(level, prefs);
+        Play.Run("wait 4", "click OK", "wait 2");
+        return gp;
+    }
 }
