@@ -432,9 +432,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
         soundManagerGamePlayHandler.playGp(true);
         show_all_game_play_buttons();
-        // This list (4, 8, 12) is shorter than the one in disable_game_play_buttons_on_start,
-        // which also includes 5 and 9.
-        if (PlayerPrefs.GetInt("Selected_level", 1) == 4 || PlayerPrefs.GetInt("Selected_level", 1) == 8 || PlayerPrefs.GetInt("Selected_level", 1) == 12)
+        // The same levels as in disable_game_play_buttons_on_start keep the second button hidden.
+        if (PlayerPrefs.GetInt("Selected_level", 1) == 4 || PlayerPrefs.GetInt("Selected_level", 1) == 5 || PlayerPrefs.GetInt("Selected_level", 1) == 8 || PlayerPrefs.GetInt("Selected_level", 1) == 9 || PlayerPrefs.GetInt("Selected_level", 1) == 12)
         {
             gp_2.SetActive(false);
         }

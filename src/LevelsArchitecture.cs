@@ -323,7 +323,8 @@ public class LevelsArchitecture : MonoBehaviour
             }
 
 
-            // Turns off the end camera three seconds after each intermediate parking.
+            // Turns off the end camera and brings back the driving camera three seconds after each
+            // intermediate parking.
             Invoke("EndCameraOff", 3f);
 
         }
@@ -336,7 +337,7 @@ public class LevelsArchitecture : MonoBehaviour
     public void EndCameraOff()
     {
         endCameraAnim.SetActive(false);
-        RcMainCam.SetActive(false);
+        RcMainCam.SetActive(true);
     }
 
 

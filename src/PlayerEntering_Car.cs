@@ -25,8 +25,7 @@ public class PlayerEntering_Car : MonoBehaviour
             }
             else if (enableThirdPersonControl)
             {
-                // This branch also hands over to the car, not to third-person control.
-                StartCoroutine(delayedEnableCarControls());
+                StartCoroutine(delayedEnableThirdPersonControls());
             }
         }
     }
@@ -51,7 +50,7 @@ public class PlayerEntering_Car : MonoBehaviour
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 2)
         {
 
-            // Level 2 hands control to the car; the other listed levels hand it to the truck.
+            // Levels 2 and 7 hand control to the car; the other listed levels hand it to the truck.
             // Levels not listed here never get vehicle control from this trigger.
             LevelsArchitecture.gsh.car.GetComponent<RCC_CarControllerV3>().canControl = true;
             LevelsArchitecture.gsh.RcMainCam.SetActive(true);
@@ -84,7 +83,7 @@ public class PlayerEntering_Car : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 7)
         {
-            LevelsArchitecture.gsh.Truck.GetComponent<RCC_CarControllerV3>().canControl = true;
+            LevelsArchitecture.gsh.car.GetComponent<RCC_CarControllerV3>().canControl = true;
             LevelsArchitecture.gsh.RcMainCam.SetActive(true);
             LevelsArchitecture.gsh.Rcc_canvas.SetActive(true);
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(false);
@@ -96,7 +95,7 @@ public class PlayerEntering_Car : MonoBehaviour
 
 
     /// <summary>
-    /// Opposite handover back to the on-foot player; nothing shown here starts it.
+    /// Opposite handover back to the on-foot player, for a trigger flagged enableThirdPersonControl.
     /// </summary>
     IEnumerator delayedEnableThirdPersonControls()
     {

@@ -34,9 +34,8 @@ public class SideBarColorChange : MonoBehaviour
          else
             {
             mats = rend.materials;
-            // For the default choice the array is changed but never assigned back, so the renderer
-            // keeps its material.
             mats[4] = colors[0];
+            rend.materials = mats;
         }
         
 		

@@ -216,7 +216,7 @@ public class LevelTests
     [Fact]
     public void G12_TruckSideBar_TakesTheSelectedColour()
     {
-        foreach (int selected in new[] { 1, 2 })
+        foreach (int selected in new[] { 0, 1, 2 })
         {
             Level.Start(1, ("TruckSelected", selected));
             var body = Obj("Body");
