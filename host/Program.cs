@@ -1,6 +1,6 @@
 // The host: does the part of Unity's player and of the scene files. It registers the scene
 // builders in build order, starts on Main_Menu and reads a player's commands, one a line, from
-// standard input; one frame runs after each command.
+// standard input; one frame runs after each command (a wait runs its own frames).
 using System;
 using System.Globalization;
 using System.Linq;

@@ -11,11 +11,11 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
 
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static readonly Dictionary<int, string> scenes = new Dictionary<int, string>();
-        public static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        internal static readonly Dictionary<int, string> scenes = new Dictionary<int, string>();
+        static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         public static readonly List<string> log = new List<string>();
         internal static string pendingScene;
 
@@ -118,19 +118,17 @@ namespace UnityEngine
                         b.awoken = true;
                         Send(b, "Awake");
                     }
-                    if (b.enabled && !b.live && o.activeInHierarchy) Enable(b);
+                    if (b.enabled && !b.live && o.activeInHierarchy)
+                    {
+                        b.live = true;
+                        Send(b, "OnEnable");
+                    }
                 }
             for (int i = 0; i < o.transform.childCount; i++)
             {
                 var child = o.transform.GetChild(i).gameObject;
                 if (child.activeInHierarchy) Activate(child);
             }
-        }
-
-        internal static void Enable(MonoBehaviour b)
-        {
-            b.live = true;
-            Send(b, "OnEnable");
         }
 
         internal static void Deactivate(GameObject o)

@@ -75,18 +75,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool on = true;
-
-        public bool enabled
-        {
-            get => on;
-            set
-            {
-                if (on == value) return;
-                on = value;
-                if (value && this is MonoBehaviour m && gameObject.activeInHierarchy) Engine.Enable(m);
-            }
-        }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
