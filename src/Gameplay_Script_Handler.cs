@@ -160,8 +160,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
             // resume_game_play restores the camera from this copy.
             camPos.transform.localPosition = new Vector3(Rcc_maincamera.transform.localPosition.x, Rcc_maincamera.transform.localPosition.y, Rcc_maincamera.transform.localPosition.z);
         }
-        // The Escape key (the back button on mobiles) pauses the game
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // The Escape key (the back button on mobiles) pauses the game, but not over the fail or
+        // complete screen
+        if (Input.GetKeyDown(KeyCode.Escape) && !level_complete_or_fail_event)
         {
 
             pause_game_play();

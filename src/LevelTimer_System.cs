@@ -46,7 +46,8 @@ public class LevelTimer_System : MonoBehaviour {
 						// example, a factor of 0.1 gives 10 degrees per second.
 						directionalLight.transform.Rotate (Time.deltaTime / dividingFactor, 0, 0);
 
-						if (directionalLight.transform.eulerAngles.x == 90) {
+						// The x angle passes 90 between frames, so it is caught within one step.
+						if (Mathf.Abs (directionalLight.transform.eulerAngles.x - 90) <= Time.deltaTime / dividingFactor) {
 								toggle_sunlight = true;
 						}
 				

@@ -317,7 +317,7 @@ public class LevelsArchitecture : MonoBehaviour
             arrow.GetComponent<Arrowm>().target = ParkingObjects[Counter].transform;
             Counter++;
             
-            if (PlayerPrefs.GetInt("Selected_level", 1) == 1 || PlayerPrefs.GetInt("Selected_level", 1) == 7 || PlayerPrefs.GetInt("Selected_level", 1) == 8 || PlayerPrefs.GetInt("Selected_level", 1) == 12 || PlayerPrefs.GetInt("Selected_level", 1) == 16 || PlayerPrefs.GetInt("Selected_level", 1) == 17)
+            if (PlayerPrefs.GetInt("Selected_level", 1) == 1 || PlayerPrefs.GetInt("Selected_level", 1) == 2 || PlayerPrefs.GetInt("Selected_level", 1) == 4 || PlayerPrefs.GetInt("Selected_level", 1) == 7 || PlayerPrefs.GetInt("Selected_level", 1) == 8 || PlayerPrefs.GetInt("Selected_level", 1) == 9 || PlayerPrefs.GetInt("Selected_level", 1) == 12 || PlayerPrefs.GetInt("Selected_level", 1) == 16 || PlayerPrefs.GetInt("Selected_level", 1) == 17)
             {                                                                                                                                                                                              
                 StartCoroutine(ParkVehicleInTruck());
             }

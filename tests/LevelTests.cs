@@ -163,12 +163,17 @@ public class LevelTests
     }
 
     [Fact]
-    public void G8_BackKey_Pauses()
+    public void G8_BackKey_Pauses_NotOnTheEndScreens()
     {
-        Level.Started(1);
+        var gp = Level.Started(1);
         Run("key escape");
         Assert.True(Active("PauseDialog"));
         Assert.Equal(0.0000001f, Time.timeScale);
+        // Not over the fail or complete screen.
+        Run("click Resume");
+        gp.level_fail_test = true;
+        Run("wait 0.1", "key escape");
+        Assert.False(Active("PauseDialog"));
     }
 
     [Fact]
@@ -208,6 +213,11 @@ public class LevelTests
         Assert.True(Angle() > angle && Intensity() > intensity);
         Run("wait 15");
         Assert.InRange(Angle(), 90, 180);
+        intensity = Intensity();
+        Run("wait 1");
+        Assert.True(Intensity() < intensity);
+        // Past 90 degrees Unity reports x falling back below 90: the light keeps dimming.
+        light.transform.eulerAngles = new Vector3(80, 180, 180);
         intensity = Intensity();
         Run("wait 1");
         Assert.True(Intensity() < intensity);

@@ -17,15 +17,18 @@ public class MendTests
     }
 
     [Fact]
-    public void Level7_DoorHandsThePoliceCarOver_ParkingSwapsItForTheTruck()
+    public void Levels2And7_DoorHandsThePoliceCarOver_ParkingSwapsItForTheTruck()
     {
-        Level.Started(7);
-        Run("enter Policeman Door", "wait 2");
-        Assert.True(Obj("PoliceCar").GetComponent<RCC_CarControllerV3>().canControl);
-        Run("enter PoliceCar Parking1", "wait 3.1");
-        Assert.False(Active("PoliceCar"));
-        Assert.True(Active("Truck"));
-        Assert.Equal(Obj("Truck").transform, Obj("RcMainCam").GetComponent<RCC_Camera>().playerCar);
+        foreach (int level in new[] { 2, 7 })
+        {
+            Level.Started(level);
+            Run("enter Policeman Door", "wait 2");
+            Assert.True(Obj("PoliceCar").GetComponent<RCC_CarControllerV3>().canControl);
+            Run("enter PoliceCar Parking1", "wait 3.1");
+            Assert.False(Active("PoliceCar"));
+            Assert.True(Active("Truck"));
+            Assert.Equal(Obj("Truck").transform, Obj("RcMainCam").GetComponent<RCC_Camera>().playerCar);
+        }
     }
 
     [Fact]

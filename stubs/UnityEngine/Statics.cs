@@ -82,6 +82,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) => (float)System.Math.Floor(f);
+
+        public static float Abs(float f) => System.Math.Abs(f);
     }
 
     public static class Random
