@@ -78,11 +78,11 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		{
 		if(i==LevelPropLength)
 		{
-		LevelProps[i].gameObject.SetActive(true);
+		LevelProps[i].SetActive(true);
 		}
 		else
 		{
-		LevelProps[i].gameObject.SetActive(false);
+		LevelProps[i].SetActive(false);
 		}
 		}
 
@@ -115,15 +115,15 @@ public class Gameplay_Script_Handler : MonoBehaviour
         audio = new AudioListener[totalCamerasUsed_MainCameras];
         if (main_camera != null)
         {
-            audio[0] = main_camera.gameObject.GetComponent<AudioListener>();
+            audio[0] = main_camera.GetComponent<AudioListener>();
         }
         if (second_camera != null)
         {
-            audio[1] = second_camera.gameObject.GetComponent<AudioListener>();
+            audio[1] = second_camera.GetComponent<AudioListener>();
         }
         if (third_camera != null)
         {
-            audio[2] = third_camera.gameObject.GetComponent<AudioListener>();
+            audio[2] = third_camera.GetComponent<AudioListener>();
         }
     }
 
@@ -158,7 +158,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         {
             // While the camera is tracked, camPos copies its local position each frame.
             // resume_game_play restores the camera from this copy.
-            camPos.transform.localPosition = new Vector3(Rcc_maincamera.transform.localPosition.x, Rcc_maincamera.transform.localPosition.y, Rcc_maincamera.transform.localPosition.z);
+            camPos.transform.localPosition = Rcc_maincamera.transform.localPosition;
         }
         // The Escape key (the back button on mobiles) pauses the game, but not over the fail or
         // complete screen

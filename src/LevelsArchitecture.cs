@@ -80,7 +80,7 @@ public class LevelsArchitecture : MonoBehaviour
             thirdPersonPlayer_policeman.transform.rotation = transform.GetChild(1).rotation;
 
             Truck.transform.position = truckspawn.position;
-            Truck.transform.eulerAngles = truckspawn.transform.eulerAngles;
+            Truck.transform.eulerAngles = truckspawn.eulerAngles;
             ParkingObjects[0].SetActive(true);
 
 
@@ -96,7 +96,7 @@ public class LevelsArchitecture : MonoBehaviour
             thirdPersonPlayer_policeman.transform.rotation = transform.GetChild(1).rotation;
 
             car.transform.position = truckspawn.position ;
-            car.transform.eulerAngles = truckspawn.transform.eulerAngles;
+            car.transform.eulerAngles = truckspawn.eulerAngles;
             ParkingObjects[0].SetActive(true);
             RcMainCam.SetActive(false);
 
@@ -113,7 +113,7 @@ public class LevelsArchitecture : MonoBehaviour
             thirdPersonPlayer_policeman.transform.rotation = transform.GetChild(1).rotation;
 
             Truck.transform.position = truckspawn.position;
-            Truck.transform.eulerAngles = truckspawn.transform.eulerAngles;
+            Truck.transform.eulerAngles = truckspawn.eulerAngles;
             ParkingObjects[0].SetActive(true);
             RcMainCam.SetActive(false);
 
@@ -143,7 +143,7 @@ public class LevelsArchitecture : MonoBehaviour
             thirdPersonPlayer_policeman.transform.rotation = transform.GetChild(1).rotation;
 
             Truck.transform.position = truckspawn.position;
-            Truck.transform.eulerAngles = truckspawn.transform.eulerAngles;
+            Truck.transform.eulerAngles = truckspawn.eulerAngles;
             ParkingObjects[0].SetActive(true);
             RcMainCam.SetActive(false);
 
@@ -160,7 +160,7 @@ public class LevelsArchitecture : MonoBehaviour
             thirdPersonPlayer_policeman.transform.rotation = transform.GetChild(1).rotation;
 
             car.transform.position = truckspawn.position;
-            car.transform.eulerAngles = truckspawn.transform.eulerAngles;
+            car.transform.eulerAngles = truckspawn.eulerAngles;
             ParkingObjects[0].SetActive(true);
             RcMainCam.SetActive(false);
 
@@ -189,7 +189,7 @@ public class LevelsArchitecture : MonoBehaviour
             thirdPersonPlayer_policeman.transform.rotation = transform.GetChild(1).rotation;
 
             Truck.transform.position = truckspawn.position;
-            Truck.transform.eulerAngles = truckspawn.transform.eulerAngles;
+            Truck.transform.eulerAngles = truckspawn.eulerAngles;
             ParkingObjects[0].SetActive(true);
 
         }
@@ -230,14 +230,14 @@ public class LevelsArchitecture : MonoBehaviour
                 Helicontrols.SetActive(true);
                 // Helicopter levels clear IsOnGround on child 0 of HeliData, so that object must
                 // carry the HelicopterController.
-                HeliData.gameObject.transform.GetChild(0).GetComponent<HelicopterController>().IsOnGround = false;
+                HeliData.transform.GetChild(0).GetComponent<HelicopterController>().IsOnGround = false;
                 Rcc_canvas.SetActive(false);
                 TimeBar.SetActive(true);
             }
             else if (PlayerPrefs.GetInt("Selected_level", 1) == 9)
             {
                 Helicontrols.SetActive(true);
-                HeliData.gameObject.transform.GetChild(0).GetComponent<HelicopterController>().IsOnGround = false;
+                HeliData.transform.GetChild(0).GetComponent<HelicopterController>().IsOnGround = false;
                 Rcc_canvas.SetActive(false);
                 TimeBar.SetActive(true);
             }
@@ -386,11 +386,11 @@ public class LevelsArchitecture : MonoBehaviour
             Rcc_canvas.SetActive(false);
             RcMainCam.SetActive(false);
 
-            HeliData.gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.SetActive(true);
+            HeliData.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
 
             HeliArrow.GetComponent<LookAtTargetController>().Target = ParkingObjects[1].transform;
 
-            HeliData.gameObject.transform.GetChild(0).GetComponent<HelicopterController>().IsOnGround = false;
+            HeliData.transform.GetChild(0).GetComponent<HelicopterController>().IsOnGround = false;
         }
     }
 

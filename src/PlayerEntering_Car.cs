@@ -44,7 +44,7 @@ public class PlayerEntering_Car : MonoBehaviour
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_controls.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_policeman.SetActive(false);
-            this.transform.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
 
         }
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 2)
@@ -58,7 +58,7 @@ public class PlayerEntering_Car : MonoBehaviour
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_controls.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_policeman.SetActive(false);
-            this.transform.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
         }
 
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 3)
@@ -69,7 +69,7 @@ public class PlayerEntering_Car : MonoBehaviour
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_controls.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_policeman.SetActive(false);
-            this.transform.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
         }
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 6)
         {
@@ -79,7 +79,7 @@ public class PlayerEntering_Car : MonoBehaviour
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_controls.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_policeman.SetActive(false);
-            this.transform.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
         }
         else if (PlayerPrefs.GetInt("Selected_level", 1) == 7)
         {
@@ -89,7 +89,7 @@ public class PlayerEntering_Car : MonoBehaviour
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_controls.SetActive(false);
             LevelsArchitecture.gsh.thirdPersonPlayer_policeman.SetActive(false);
-            this.transform.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
         }
     }
 
@@ -106,7 +106,7 @@ public class PlayerEntering_Car : MonoBehaviour
             LevelsArchitecture.gsh.thirdPersonPlayer_camera.SetActive(true);
             LevelsArchitecture.gsh.thirdPersonPlayer_controls.SetActive(true);
             LevelsArchitecture.gsh.thirdPersonPlayer_policeman.SetActive(true);
-            this.transform.gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
     }
     
 }

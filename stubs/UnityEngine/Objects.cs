@@ -32,8 +32,6 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject gameObject => this;
-
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T { gameObject = this };
