@@ -72,11 +72,11 @@ public class Gameplay_Script_Handler : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so exactly one prop set stays active.
 		// For example, with 4 entries the index is 0 to 3. With an empty array the loop does
 		// nothing.
-		int LevelPropLength = UnityEngine.Random.Range(0,LevelProps.Length);
+		int selectedLevelProp = UnityEngine.Random.Range(0,LevelProps.Length);
 		
 		for(int i=0;i<LevelProps.Length;i++)
 		{
-		if(i==LevelPropLength)
+		if(i==selectedLevelProp)
 		{
 		LevelProps[i].SetActive(true);
 		}
@@ -100,7 +100,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         // Only levels 1 to 18 get a level object switched on.
         if (PlayerPrefs.GetInt("Selected_level", 1) <= 18)
         {
-            loadNextLevel(PlayerPrefs.GetInt("Selected_level", 1));
+            loadLevel(PlayerPrefs.GetInt("Selected_level", 1));
             Debug.Log("Selected" + PlayerPrefs.GetInt("Selected_level", 1));
         }
     }
@@ -533,7 +533,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
     }
 
-    private void loadNextLevel(int levelNumber)
+    private void loadLevel(int levelNumber)
     {
         print("levelNumber = " + levelNumber);
         Debug.Log("in if statement" + totalLevels.Length);
